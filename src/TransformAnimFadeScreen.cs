@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Both callbacks are empty, so this component does nothing at runtime.
+/// </summary>
+public class TransformAnimFadeScreen : MonoBehaviour
+{
+
+	void Start ()
+	{
+	}
+	
+
+	void Update ()
+	{
+	}
+}
