@@ -911,7 +911,7 @@ public class GamePlayManager : MonoBehaviour
 		if (PlayerPrefs.GetInt("CLevel", 0) <= GameConstants.currentLevel)
 		{
 			PlayerPrefs.SetInt("CLevel", GameConstants.currentLevel + 1);
-			PlayerPrefs.SetInt("level" + GameConstants.currentLevel + 1, 1);
+			PlayerPrefs.SetInt("level" + (GameConstants.currentLevel + 1), 1);
 
 
 		}
@@ -1316,7 +1316,7 @@ public class GamePlayManager : MonoBehaviour
         else
         {
             
-            bl_MiniMaphandler2.m_Target=groundCar;
+            bl_MiniMaphandler2.m_Target=myTiger;
         }
 		gpUiManager.TigerControlsActive();
 		gpUiManager.RobotControlsHide();
@@ -1345,7 +1345,7 @@ public class GamePlayManager : MonoBehaviour
         else
         {
             
-            bl_MiniMaphandler2.m_Target=groundCar;
+            bl_MiniMaphandler2.m_Target=myPlayer;
         }
 		
 		gpUiManager.TigerControlsHide();

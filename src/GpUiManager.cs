@@ -509,6 +509,11 @@ public class GpUiManager : MonoBehaviour
 
 	public void ManagePickUp()
 	{
+		inPickingPosition = true;
+		commonControls[0].SetActive(false);
+		commonControls[1].SetActive(false);
+		commonControls[2].SetActive(false);
+		rescueControls[0].SetActive(true);
 	}
 
 	/// <summary>

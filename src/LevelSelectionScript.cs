@@ -130,6 +130,20 @@ public class LevelSelectionScript : MonoBehaviour,IGSSInAppPurchases
         SoundManager.instance.PlayButtonClickSound();    
     }
 
+    public void MissionClicked(int mission)
+    {
+        SoundManager.instance.PlayButtonClickSound();
+        PlayerPrefs.SetInt("missionClicked", mission);
+        if (mission == 1)
+        {
+            levelSelection1.SetActive(true);
+        }
+        else
+        {
+            levelSelection2.SetActive(true);
+        }
+    }
+
     public void LevelCardClicked(int levelNumber)
     {
         levelNo = levelNumber;  

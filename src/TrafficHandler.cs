@@ -9,6 +9,7 @@ public class TrafficHandler : MonoBehaviour
 
 	void Start ()
 	{
+		StartCoroutine (HandleTrafficCars ());
 	}
 	
 
