@@ -277,6 +277,7 @@ public static class SceneBuilder
 		{
 			GameObject car = Make("Car" + i, traffic.gameObject);
 			SWS.splineMove spline = car.AddComponent<SWS.splineMove>();
+			spline.onStart = true;
 			spline.waypoints = new[] { Make("Waypoint1", environment2).transform, Make("Waypoint2", environment2).transform };
 			spline.waypoints[1].position = new Vector3(0, 0, 100);
 			TrafficController controller = Add<TrafficController>("Trigger", car);

@@ -51,7 +51,9 @@ public class MiniGun_FireScript_Handler : MonoBehaviour
 		}
 
 		shotTimer += Time.deltaTime;
-		while (shotTimer >= fireRate)
+		// The small tolerance stops float rounding from costing a shot, e.g. five 0.02 s frames
+		// add up to just under 0.1.
+		while (shotTimer >= fireRate * 0.999f)
 		{
 			shotTimer -= fireRate;
 			Shoot();

@@ -11,6 +11,15 @@ namespace SWS
 		public bool moving;
 		public bool paused;
 		public int currentPoint;
+		public bool onStart;
+
+		void Start()
+		{
+			if (onStart)
+			{
+				StartMove();
+			}
+		}
 
 		// Places the object on waypoint 0 and heads for the next one.
 		public void StartMove()

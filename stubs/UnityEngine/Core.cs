@@ -755,7 +755,7 @@ namespace UnityEngine
 
 		public static void SendTrigger(GameObject target, string message, Collider other)
 		{
-			if (!target.activeInHierarchy)
+			if (!target.activeInHierarchy || !other.gameObject.activeInHierarchy)
 			{
 				return;
 			}
