@@ -447,6 +447,7 @@ public static class SceneBuilder
 		}
 		trios.pickingPosition1 = Make("PickingPosition1", trios.gameObject, false);
 		trios.pickingPosition2 = Make("PickingPosition2", trios.gameObject, false);
+		trios.pickingPosition2.transform.position = new Vector3(5, 0, 80);
 		trios.realCivilian = Make("RealCivilian", trios.gameObject, false);
 		trios.realCivilian2 = Make("RealCivilian2", trios.gameObject, false);
 		trios.realCriminals = Make("RealCriminals", trios.gameObject, false);

@@ -73,7 +73,8 @@ public abstract class GameTest : IDisposable
 	// Opens the level selection and plays the level as a player does, up to OK on its objective.
 	protected static void Play(int mission, int level, int robot = 0)
 	{
-		PlayerPrefs.SetInt(mission == 1 ? MyPlayerPrefs.LevelsUnlocked1 : MyPlayerPrefs.LevelsUnlocked2, level);
+		string unlocked = mission == 1 ? MyPlayerPrefs.LevelsUnlocked1 : MyPlayerPrefs.LevelsUnlocked2;
+		PlayerPrefs.SetInt(unlocked, System.Math.Max(level, PlayerPrefs.GetInt(unlocked)));
 		Do("call LevelSelection SetActive true", "call LevelSelection/Levels MissionClicked " + mission, "call LevelSelection/Levels LevelCardClicked " + level);
 		if (mission == 2)
 		{
