@@ -24,8 +24,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public TextureFormat format { get; private set; }
-
 		public Texture2D() : this(2, 2, TextureFormat.RGBA32, false)
 		{
 		}
@@ -34,7 +32,6 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
-			this.format = format;
 		}
 
 		public Vector2 texelSize => new Vector2(1f / width, 1f / height);
@@ -66,16 +63,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-
-		public Material()
-		{
-		}
-
-		public Material(Material source)
-		{
-			name = source.name;
-			mainTexture = source.mainTexture;
-		}
 	}
 
 	public class Renderer : Component
@@ -102,7 +89,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 
 		public void Play()
