@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
 		}
 		GameConstants.TotalLevels = 16;
 		GameConstants.splash = true;
+		GameConstants.isIdleAnim = true;
 		GamePlayManager.isBoostPressed = false;
 		AndroidJavaObject.Calls.Clear();
 		Console.SetOut(output);
