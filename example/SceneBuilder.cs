@@ -60,7 +60,7 @@ public static class SceneBuilder
 		Func<string, GameObject> root = n => { GameObject r = Make(n, null, false); roots.Add(r); return r; };
 
 		GameObject soundRoot = root("SoundManager");
-		SoundManager sound = soundRoot.AddComponent<SoundManager>();
+		soundRoot.AddComponent<SoundManager>();
 		GameObject gameManagerRoot = root("GameManager");
 		GameManager gameManager = gameManagerRoot.AddComponent<GameManager>();
 		GameObject ui = root("UI");
@@ -290,7 +290,6 @@ public static class SceneBuilder
 		GameObject submarineObject = Make("Submarine", environment2);
 		SubmarineController submarine = submarineObject.AddComponent<SubmarineController>();
 		submarine._Shark = Add<Animator>("Shark", submarineObject).transform;
-		submarine._GamePlayManager = null;
 		submarine.Movable = Make("Movable", submarineObject);
 		submarine.Submarine = submarine.Movable.AddComponent<Rigidbody>();
 		submarine.Joystick = Add<SimpleJoystick>("SubmarineJoystick", gpUi);

@@ -140,10 +140,6 @@ namespace UnityEngine
 			Engine.roots.Add(this);
 		}
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public Transform transform
 		{
 			get { return _transform; }
@@ -262,7 +258,7 @@ namespace UnityEngine
 		Self
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
@@ -337,16 +333,6 @@ namespace UnityEngine
 			get { return rotation * Vector3.forward; }
 		}
 
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-		}
-
 		public Vector3 TransformPoint(Vector3 point)
 		{
 			return position + rotation * point;
@@ -402,11 +388,6 @@ namespace UnityEngine
 				rotation = Quaternion.Euler(eulers) * rotation;
 			}
 		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return children.ToList().GetEnumerator();
-		}
 	}
 
 	public class Behaviour : Component
@@ -422,11 +403,6 @@ namespace UnityEngine
 				_enabled = value;
 				Engine.SetState(this, gameObject.activeInHierarchy);
 			}
-		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return live; }
 		}
 	}
 
@@ -451,7 +427,6 @@ namespace UnityEngine
 		internal string method;
 		internal int resumeFrame;
 		internal double resumeTime;
-		internal Coroutine waitingFor;
 		internal bool done;
 	}
 
@@ -483,11 +458,6 @@ namespace UnityEngine
 			Engine.StopCoroutines(c => c.owner == this && c.method == methodName);
 		}
 
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(c => c.owner == this);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.AddInvoke(this, methodName, time, -1);
@@ -498,19 +468,9 @@ namespace UnityEngine
 			Engine.AddInvoke(this, methodName, time, repeatRate);
 		}
 
-		public void CancelInvoke()
-		{
-			Engine.invokes.RemoveAll(i => i.owner == this);
-		}
-
 		public void CancelInvoke(string methodName)
 		{
 			Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.invokes.Any(i => i.owner == this && i.method == methodName);
 		}
 
 		public static void print(object message)
@@ -561,7 +521,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Space, Escape, Return, UpArrow, DownArrow, RightArrow, LeftArrow, A, D, S, W
+		UpArrow, DownArrow, RightArrow, LeftArrow
 	}
 
 	public static class Input
@@ -634,11 +594,6 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static bool HasKey(string key)
-		{
-			return values.ContainsKey(key);
-		}
-
 		public static void DeleteAll()
 		{
 			values.Clear();
@@ -698,22 +653,24 @@ namespace UnityEngine
 			}
 		}
 
-		public static void LoadScene(string name)
+		static void DestroyScene()
 		{
 			foreach (GameObject go in roots.ToList())
 			{
 				DestroyObject(go);
 			}
+		}
+
+		public static void LoadScene(string name)
+		{
+			DestroyScene();
 			scenes[name]();
 		}
 
 		public static void Reset()
 		{
 			pendingScene = null;
-			foreach (GameObject go in roots.ToList())
-			{
-				DestroyObject(go);
-			}
+			DestroyScene();
 			coroutines.Clear();
 			invokes.Clear();
 			Input.held.Clear();
@@ -811,7 +768,7 @@ namespace UnityEngine
 			}
 			foreach (Coroutine c in coroutines.ToList())
 			{
-				if (!c.done && Time.frameCount >= c.resumeFrame && Time.clock >= c.resumeTime - 1e-6 && (c.waitingFor == null || c.waitingFor.done))
+				if (!c.done && Time.frameCount >= c.resumeFrame && Time.clock >= c.resumeTime - 1e-6)
 				{
 					Advance(c);
 				}
@@ -949,18 +906,10 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Forget(MonoBehaviour b)
-		{
-			StopCoroutines(co => co.owner == b);
-			invokes.RemoveAll(i => i.owner == b);
-		}
-
 		internal static void Forget(Component c)
 		{
-			if (c is MonoBehaviour)
-			{
-				Forget((MonoBehaviour)c);
-			}
+			StopCoroutines(co => co.owner == c);
+			invokes.RemoveAll(i => i.owner == c);
 		}
 
 		internal static void DestroyObject(GameObject go)
@@ -1036,7 +985,6 @@ namespace UnityEngine
 			object current = c.routine.Current;
 			c.resumeFrame = Time.frameCount + 1;
 			c.resumeTime = current is WaitForSeconds ? Time.clock + ((WaitForSeconds)current).seconds : 0;
-			c.waitingFor = current as Coroutine;
 		}
 
 		internal static void StopCoroutines(Predicate<Coroutine> match)
