@@ -207,7 +207,7 @@ public static class SceneBuilder
 		Add<LevelEndHandler>("Home", gpUiManager.pauseDialogue);
 		gpUiManager.jetmap = Make("JetMap", gpUi, false);
 		gpUiManager.robotCanvas = Make("RobotControls", gpUi, false);
-		gpUiManager.jetCanvas = Make("JetControls", gpUi, false);
+		gpUiManager.jetCanvas = Make("JetControls", gpUi);
 		gpUiManager.rccCanvas = Make("RccControls", gpUi, false);
 		gpUiManager.tigerCanvas = Make("TigerControls", gpUi, false);
 		gpUiManager.GlowImage = Make("Glow", gpUi, false);
@@ -297,6 +297,7 @@ public static class SceneBuilder
 		submarine.BackWardSpeed = 5;
 		submarine.turnSpeed = 90;
 		submarine.totalHealth = heroExtension.healthPerLevel;
+		submarine.healthLeft = 200;
 		Make("ConversionZone", environment2).tag = "conversion";
 		JetToRobotConversionTriger zoneTrigger = jet.AddComponent<JetToRobotConversionTriger>();
 		zoneTrigger.FlightSystemhandler = flight;
@@ -349,6 +350,8 @@ public static class SceneBuilder
 		gpm.bl_MiniMaphandler2 = Add<bl_MiniMap>("Map2", gpUi, false);
 		gpm.map = gpm.bl_MiniMaphandler.gameObject;
 		gpm.map2 = gpm.bl_MiniMaphandler2.gameObject;
+		gpm.bl_MiniMaphandler.m_Target = hero;
+		gpm.bl_MiniMaphandler2.m_Target = hero;
 		gpUiManager.map = gpm.map;
 		gpm.timeToTransform = 1f;
 		gpm.robotDeathScene = deathScene;
@@ -435,7 +438,7 @@ public static class SceneBuilder
 	{
 		TriosLevelHandler trios = Add<TriosLevelHandler>("PoliceStation", level);
 		trios.cutSceneCam = Make("CutSceneCam", trios.gameObject, false);
-		trios.dummyCivilians = Make("DummyCivilians", trios.gameObject, false);
+		trios.dummyCivilians = Make("DummyCivilians", trios.gameObject);
 		Add<Animation>("Civilian", trios.dummyCivilians);
 		trios.dummyCriminals = Make("DummyCriminals", trios.gameObject, false);
 		for (int i = 1; i <= 2; i++)

@@ -1249,6 +1249,14 @@ public class GamePlayManager : MonoBehaviour
         convertedcar.SetActive(false);
         rccCamera.SetActive(true);
         groundCar.SetActive(true);
+        if (PlayerPrefs.GetInt("missionClicked", 0) == 1)
+        {
+            bl_MiniMaphandler.m_Target=groundCar;
+        }
+        else
+        {
+            bl_MiniMaphandler2.m_Target=groundCar;
+        }
        
         yield return new WaitForSeconds(1f);
         gpUiManager.RccControlsActive();

@@ -230,6 +230,8 @@ public class LevelTests : GameTest
 	{
 		Play(2, 0);
 		bl_MiniMap map = Get<bl_MiniMap>("UI/GamePlayUI/Map2");
+		Assert.Same(Obj("Character/Hero"), Get<bl_MiniMap>("UI/GamePlayUI/Map").m_Target);
+		Assert.Same(Obj("Character/Hero"), map.m_Target);
 		Do("call UI/GamePlayUI SwitchJetModePressed", "wait 0.1");
 		Assert.False(Active("Character/Hero"));
 		Assert.True(Active("Character/GroundCarParent/GroundCar"));
@@ -247,6 +249,7 @@ public class LevelTests : GameTest
 		Do("call UI/GamePlayUI GroundCarActivePressed", "wait 1.1");
 		Assert.False(Active("Character/JetParent/Jet"));
 		Assert.True(Active("Character/GroundCarParent/GroundCar"));
+		Assert.Same(Obj("Character/GroundCarParent/GroundCar"), map.m_Target);
 		Do("call UI/GamePlayUI SwitchRobotModePressed", "wait 0.1");
 		Assert.True(Active("Character/Hero"));
 		Assert.Same(Obj("Character/Hero"), map.m_Target);

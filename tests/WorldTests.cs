@@ -81,6 +81,7 @@ public class WorldTests : GameTest
 		Assert.True(Active(station + "CutSceneCam"));
 		Do("call UI/GamePlayUI/ObjectiveDialogue OkPressed", "wait 2.6");
 		Assert.True(Get<Animation>(station + "DummyCivilians/Civilian").IsPlaying("GotShot"));
+		Assert.True(Active(station + "DummyCivilians/Civilian"));
 		Do("wait 1");
 		Assert.True(Get<SWS.splineMove>(station + "DummyCriminals/Criminal1").moving);
 		Assert.False(Active("UI/GamePlayUI/ObjectiveDialogue"));
@@ -139,17 +140,19 @@ public class WorldTests : GameTest
 		Assert.True(Get<Rigidbody>("Environment2/Submarine/Movable").isKinematic);
 		Do("call Environment2/Submarine Boost true", "wait 1");
 		Assert.InRange(movable.position.x, 9.5f, 10.5f);
+		Do("call Environment2/Submarine ApplyDamage 30");
+		Assert.Equal(170, Get<SubmarineController>("Environment2/Submarine").healthLeft);
 	}
 
 	[Fact]
 	public void JetConversionZonesWorkOnlyOnTheirLevels()
 	{
-		Play(2, 1);
+		Play(2, 4);
 		string jet = "Character/JetParent/Jet";
-		Assert.True(Active(jet));
+		Assert.True(Active(jet) && Active("UI/GamePlayUI/JetControls"));
 		Do("stay " + jet + " Environment2/ConversionZone");
 		Assert.Equal(5, Get<FlightSystem>(jet).Speed);
-		Assert.True(Obj("UI/GamePlayUI/JetControls/LandButton").activeSelf);
+		Assert.True(Active("UI/GamePlayUI/JetControls/LandButton"));
 		Do("exit " + jet + " Environment2/ConversionZone");
 		Assert.Equal(20, Get<FlightSystem>(jet).Speed);
 		Assert.False(Obj("UI/GamePlayUI/JetControls/LandButton").activeSelf);
