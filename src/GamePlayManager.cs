@@ -558,8 +558,8 @@ public class GamePlayManager : MonoBehaviour
         {
             GameConstants.isShowingWarning=true;
             SoundManager.instance.PlayWarningBeepSound(true);
-            StartCoroutine(DisplayWarning());
-            StartCoroutine(OffBeepSound());
+            StartCoroutine("DisplayWarning");
+            StartCoroutine("OffBeepSound");
         }
 	}
 
@@ -568,7 +568,8 @@ public class GamePlayManager : MonoBehaviour
 		GameConstants.isShowingWarning=false;
 
         SoundManager.instance.PlayWarningBeepSound(false);
-		StopCoroutine(DisplayWarning());
+		StopCoroutine("DisplayWarning");
+		StopCoroutine("OffBeepSound");
 		SetTexture();
 	}
 
@@ -582,7 +583,7 @@ public class GamePlayManager : MonoBehaviour
        {
            yield return new WaitForSeconds(0.75f);
            yield return new WaitForSeconds(0.75f);
-           StartCoroutine(DisplayWarning());
+           StartCoroutine("DisplayWarning");
        }
    }
 

@@ -343,7 +343,7 @@ public class GpUiManager : MonoBehaviour
 		// reset to empty and refilled over time.
 		if (rocketLauncherButton.interactable.Equals(!check))
 		{
-			StartCoroutine(fillNow());
+			StartCoroutine("fillNow");
 			rocketLauncherButton.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 			rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount = 0;
 		}
@@ -823,7 +823,10 @@ public class GpUiManager : MonoBehaviour
 		// timed from the fail.
 		yield return new WaitForSeconds(1f);
 		levelFailDialogue.SetActive(true);
-		jetmap.SetActive(false);
+		if (jetmap)
+		{
+			jetmap.SetActive(false);
+		}
 
 	}
 	IEnumerator ShowReason()
@@ -890,7 +893,10 @@ public class GpUiManager : MonoBehaviour
 		}
 		SoundManager.instance.PlayWarningBeepSound(false);
 
-		jetmap.SetActive(false);
+		if (jetmap)
+		{
+			jetmap.SetActive(false);
+		}
 
 		GameConstants.isShowingWarning = false;
 
@@ -914,7 +920,7 @@ public class GpUiManager : MonoBehaviour
 			StopCoroutine("startFilling");
 		}
 
-		StartCoroutine(startFilling(0.1f));
+		StartCoroutine("startFilling", 0.1f);
 	}
 
 	/// <summary>
@@ -937,7 +943,7 @@ public class GpUiManager : MonoBehaviour
 			else
 			{
 				rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount += val;
-				StartCoroutine(startFilling(0.1f));
+				StartCoroutine("startFilling", 0.1f);
 			}
 		}
 		else

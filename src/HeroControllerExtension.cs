@@ -39,11 +39,10 @@ public class HeroControllerExtension : MonoBehaviour
 
     void OnEnable()
     {
-        if(PlayerPrefs.GetInt(MyPlayerPrefs.doubleHealth,0) == 1)
+        if(PlayerPrefs.GetInt(MyPlayerPrefs.doubleHealth,0) == 1 && totalHealth < healthPerLevel[GameConstants.currentLevel])
         {
-            // Runs after Awake on the first enable, so the perk doubles the level value; it also
-            // runs on every later re-enable and doubles again each time, so 50 becomes 100, then
-            // 200.
+            // Runs after Awake on the first enable, so the perk doubles the level value once; a
+            // later re-enable doubles again only after fuhuo has reset it to half.
             healthLeft *= 2;
             totalHealth *= 2;
         }

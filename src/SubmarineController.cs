@@ -232,7 +232,7 @@ public class SubmarineController : MonoBehaviour
 	public void ApplyDamage (float damage)
 	{
 
-		if (!GameConstants.levelFailed || !GameConstants.levelComplete) {
+		if (!GameConstants.levelFailed && !GameConstants.levelComplete) {
 			healthLeft -= damage;
 
 			// Clamped so health never goes below zero.

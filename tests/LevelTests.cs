@@ -94,7 +94,7 @@ public class LevelTests : GameTest
 	public void TimeRunningOutFailsTheLevel()
 	{
 		Play(2, 0);
-		Do("set UI/GamePlayUI timeDecreaseAmount 1", "wait 1.1");
+		Do("set UI/GamePlayUI jetmap none", "set UI/GamePlayUI timeDecreaseAmount 1", "wait 1.1");
 		Assert.Contains("ShowLose()", AndroidJavaObject.Calls);
 		Assert.False(Active("UI/GamePlayUI/LevelFail"));
 		Do("wait 1");
@@ -103,6 +103,7 @@ public class LevelTests : GameTest
 		Do("wait 1");
 		Assert.True(Active("UI/GamePlayUI/LevelFail/TimeUp"));
 		Assert.Equal(0, GameConstants.reasonOfFailure);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
@@ -145,7 +146,7 @@ public class LevelTests : GameTest
 	public void PauseResumeRestartAndHome()
 	{
 		Play(2, 0);
-		Do("call UI/GamePlayUI ShowPauseDialogue");
+		Do("set UI/GamePlayUI jetmap none", "call UI/GamePlayUI ShowPauseDialogue");
 		Assert.True(Active("UI/GamePlayUI/Pause"));
 		Assert.Equal(0.00001f, Time.timeScale);
 		float timer = Get<Image>("UI/GamePlayUI/TimerBar").fillAmount;

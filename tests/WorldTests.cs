@@ -53,6 +53,9 @@ public class WorldTests : GameTest
 		Assert.Equal(0.005f, Get<GpUiManager>("UI/GamePlayUI").timeDecreaseAmount);
 		Assert.Equal(0.05f, Get<GpUiManager>("UI/GamePlayUI").staminaDecreaseAmount);
 		Assert.Equal(200, Health);
+		Do("call UI/GamePlayUI SwitchJetModePressed", "wait 2.1", "call UI/GamePlayUI SwitchRobotModePressed", "wait 0.1");
+		Assert.True(Active("Character/Hero"));
+		Assert.Equal(200, Health);
 		Play(2, 14);
 		Assert.Equal(0.0025f, Get<GpUiManager>("UI/GamePlayUI").timeDecreaseAmount);
 	}
@@ -70,6 +73,8 @@ public class WorldTests : GameTest
 		Do("set UI/GamePlayUI timeDecreaseAmount 1", "wait 1.1");
 		Hurt(10);
 		Assert.Equal(70, Health);
+		Do("call Environment2/Submarine ApplyDamage 30");
+		Assert.Equal(200, Get<SubmarineController>("Environment2/Submarine").healthLeft);
 	}
 
 	[Fact]

@@ -58,6 +58,7 @@ namespace TorteTo{
 						}
 					}
 				}
+				www.Dispose ();
 				i++;
 			}
 			Debug.Log ("Promotions" + promotionalSprites.Count);
@@ -99,6 +100,7 @@ namespace TorteTo{
 						StartCoroutine (makeTextures ());
 					}
 				}
+				w.Dispose ();
 			} else {
 				InvokeRepeating ("verifyTextures", 3, 3);
 			}
@@ -138,6 +140,10 @@ namespace TorteTo{
 		}
 
 		public void onClick(){
+			// Nothing is shown before the first tick, so there is no store page to open.
+			if (currentPromotionIndex < 0) {
+				return;
+			}
 			try{
 				StartCoroutine(updateClickCounter());
 			}catch(Exception e){}
@@ -151,6 +157,7 @@ namespace TorteTo{
 			log(URL);
 			WWW w = new WWW (URL);
 			yield return w;
+			w.Dispose ();
 		}
 
 		IEnumerator updateImpressionsCounter(){
@@ -163,6 +170,7 @@ namespace TorteTo{
 				// report the same package again.
 				packageCheck.Add (promotionalSprites [currentPromotionIndex]._package);
 				yield return w;
+				w.Dispose ();
 			}
 		}
 
