@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.PostProcessing;
 using UnityEngine.SceneManagement;
+using UnityEngine.Serialization;
 
 public class GamePlayManager : MonoBehaviour
 {
@@ -37,7 +38,7 @@ public class GamePlayManager : MonoBehaviour
 	public GameObject dustParticles;
 	#endregion
 
-	#region Miniguns & Rocket Lunchers
+	#region Miniguns & Rocket Launchers
 	public MiniGun_FireScript_Handler miniGunFireHandler;
 	public MiniGun_FireScript_Handler miniGunFireHandler2;
 	public LauncherMechanics_Handler rocketLauncherHandler;
@@ -90,7 +91,7 @@ public class GamePlayManager : MonoBehaviour
 	#endregion
 
 
-	#region Converstion Controls
+	#region Conversion Controls
 	public GameObject groundCar,
 	convertedcar;
 	public Animation convertedFlyingcarAnim, convertedRobocarAnim;
@@ -247,7 +248,7 @@ public class GamePlayManager : MonoBehaviour
 
 		PauseHandler.OnRestartPressed += OnRestartPressed;
 
-		TutorialHandler.LevelCompleteHandler += TutuorialEnd;
+		TutorialHandler.LevelCompleteHandler += TutorialEnd;
 		TutorialHandler.DisableJoyStick += DisableJoyStick;
 
 		TriosLevelHandler.SetPickUpPosition += SetPickUpPosition;
@@ -344,7 +345,7 @@ public class GamePlayManager : MonoBehaviour
 
 		PauseHandler.OnRestartPressed -= OnRestartPressed;
 
-		TutorialHandler.LevelCompleteHandler -= TutuorialEnd;
+		TutorialHandler.LevelCompleteHandler -= TutorialEnd;
 		TutorialHandler.DisableJoyStick -= DisableJoyStick;
 
 		TriosLevelHandler.SetPickUpPosition -= SetPickUpPosition;
@@ -438,18 +439,19 @@ public class GamePlayManager : MonoBehaviour
 	Coroutine fireCo;
 
 	public GameObject FuHuoPanel;
-	public bool AAAA = true;
+	[FormerlySerializedAs("AAAA")]
+	public bool canRevive = true;
 	#endregion
 
 	void OnRobotDied()
 	{
 		// The flag lets only one death open the revive panel. It is set back to true only in
 		// FuHuoCallBack, so further deaths are ignored until a revive succeeds.
-		if (AAAA)
+		if (canRevive)
 		{
             Debug.Log("这是死了");
 			OpenFuhuo();
-			AAAA = false;
+			canRevive = false;
 		}
 	}
 
@@ -495,7 +497,7 @@ public class GamePlayManager : MonoBehaviour
         Debug.Log("@@@@@");
 		FuHuoPanel.SetActive(false);
 		playerControllerExtension.fuhuo();
-		AAAA = true;
+		canRevive = true;
 	}
 
 
@@ -918,7 +920,7 @@ public class GamePlayManager : MonoBehaviour
 		}
 	}
 
-	void TutuorialEnd()
+	void TutorialEnd()
 	{
 
 	}

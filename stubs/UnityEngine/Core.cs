@@ -1094,6 +1094,18 @@ namespace UnityEngine
 	}
 }
 
+namespace UnityEngine.Serialization
+{
+	// Names the field's earlier name, under which a saved scene may still hold its value.
+	[AttributeUsage(AttributeTargets.Field)]
+	public class FormerlySerializedAsAttribute : Attribute
+	{
+		public FormerlySerializedAsAttribute(string oldName)
+		{
+		}
+	}
+}
+
 namespace UnityEngine.SceneManagement
 {
 	public class AsyncOperation
