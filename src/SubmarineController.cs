@@ -7,7 +7,7 @@ public class SubmarineController : MonoBehaviour
 	public float healthLeft;
 	public float[] totalHealth;
 
-	int crntLvl;
+	int currentLevel;
 
 	public Transform _Shark;
 	Animator _sharkAnim;
@@ -53,7 +53,7 @@ public class SubmarineController : MonoBehaviour
 		_sharkAnim = _Shark.GetComponent<Animator> ();
 
 		defaultSpeed = ForwardSpeed;
-		crntLvl = GameConstants.currentLevel;
+		currentLevel = GameConstants.currentLevel;
 	}
 
 
@@ -244,7 +244,6 @@ public class SubmarineController : MonoBehaviour
 
 			}
 
-			float healthCheck = normalizeHealth ();
 		
 
 
@@ -258,7 +257,7 @@ public class SubmarineController : MonoBehaviour
 	/// </summary>
 	public float normalizeHealth ()
 	{
-		return healthLeft / totalHealth [crntLvl];
+		return healthLeft / totalHealth [currentLevel];
 
 	}
 
