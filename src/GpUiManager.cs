@@ -14,7 +14,7 @@ public class GpUiManager : MonoBehaviour
 	//All Delegates signatures
 	public delegate void FlyPressed();
 
-	//These Delegates are for Robot mode whose method signatures are defined in LevelManagerScript
+	//These Delegates are for Robot mode whose method signatures are defined in GamePlayManager
 	public delegate void RobotJump();
 
 	public delegate void RobotAnimStates(string animState);
@@ -466,7 +466,7 @@ public class GpUiManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sets the type of the level, from LevelManagerScript File -- Triggers Controls(UI) Management
+	/// Sets the type of the level, from GamePlayManager -- Triggers Controls(UI) Management
 	/// </summary>
 	/// <param name="type">1 - ShootOut, 2 - Rescue, 3 - Both.</param>
 	public void SetLevelType(int type)
@@ -539,7 +539,7 @@ public class GpUiManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Used to disable JetParticle Effect(speed/boost) and warehousedoor opening when goes nearby.
+	/// GroundCar -- take off as the flying car.
 	/// </summary>
 	public void FlyingCarPressed()
 	{
@@ -550,7 +550,7 @@ public class GpUiManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Used to disable JetParticle Effect(speed/boost) and warehousedoor opening when goes nearby.
+	/// FlyingCar -- land as the ground car.
 	/// </summary>
 	public void GroundCarActivePressed()
 	{
@@ -671,8 +671,6 @@ public class GpUiManager : MonoBehaviour
 			{
 				jetmap.SetActive(false);
 			}
-			string lvl = (levelNumber + 1).ToString();
-
 			StartCoroutine(ShowCoins(true));
 			StartCoroutine(CallAd(2));
 
@@ -796,16 +794,6 @@ public class GpUiManager : MonoBehaviour
 			rescueControls[0].SetActive(false);
 
 			SoundManager.instance.PlayLevelFailSound();
-			if (levelNumber <= GameConstants.TotalLevels)
-			{
-				string lvl = (levelNumber + 1).ToString();
-
-			}
-			else
-			{
-
-			}
-
 
 			// Counted once per failed level, since the guard blocks repeats.
 			GameConstants.levelFailCount++;
@@ -863,7 +851,7 @@ public class GpUiManager : MonoBehaviour
 
 	/// <summary>
 	/// Sets the game paused mode -- true for stop updating level
-	/// called from LevelManagerScript to START and STOP the Game in time of LevelFailure Level completion to avoid further updating of game
+	/// called from GamePlayManager to START and STOP the Game in time of LevelFailure Level completion to avoid further updating of game
 	/// </summary>
 	/// <param name="check">If set to <c>true</c> check.</param>
 	public void SetGamePaused(bool check)
@@ -873,7 +861,7 @@ public class GpUiManager : MonoBehaviour
 
 	/// <summary>
 	/// Sets the flying mode -- true drains stamina, false refills it
-	/// called from JetFlightManager; update stamina while flying
+	/// called from GamePlayManager; update stamina while flying
 	/// </summary>
 	/// <param name="check">If set to <c>true</c> check.</param>
 	public void SetFlying(bool check)
@@ -933,8 +921,7 @@ public class GpUiManager : MonoBehaviour
 		// Filling stops as soon as the button is interactable again.
 		if (!rocketLauncherButton.interactable)
 		{
-			var Fillvalue = rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount;
-			if (Fillvalue == 1f)
+			if (rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount == 1f)
 			{
 				rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount = 1;
 				rocketLauncherButton.gameObject.transform.GetChild(0).gameObject.SetActive(false);
